@@ -500,7 +500,7 @@ namespace Serzer2017
         { 
             try
             { 
-                object[] attrs = typeof(Program).Assembly.GetCustomAttributes(typeof (System.Reflection.AssemblyFileVersionAttribute), false); 
+                object[] attrs = typeof(serzer).Assembly.GetCustomAttributes(typeof (System.Reflection.AssemblyFileVersionAttribute), false); 
                 if(attrs.Length > 0) return ((System.Reflection.AssemblyFileVersionAttribute) attrs[0]).Version; 
                 return System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(); 
             } 

@@ -528,7 +528,7 @@ namespace Serzer2017
 			switch (si.mMemberType)
 			{
 				case eMemberType.mtClass :
-					if (si.mClassFile == eClassFile.cfCS)
+					if (si.mClassFile == eClassFile.cfCSharp)
 					{
 						lvi.ImageIndex = 0;
 					}
@@ -544,7 +544,7 @@ namespace Serzer2017
 				case eMemberType.mtMethod :
 					if (!chkShowParameterTypes.Checked)
 					{
-						dsp = si.DisplaySearchText + si.AlternateDescription;
+						dsp = si.DisplaySearchText + " " + si.AlternateDescription;
 					}
 					lvi.ImageIndex = 2;
 					break;
