@@ -69,7 +69,7 @@ namespace VisualStudio
                     case FieldDeclarationSyntax lField:
                         foreach (VariableDeclaratorSyntax lVariable in lField.Declaration.Variables)
                             yield return Element(lNode, lVariable.Identifier.Text, vsCMElement.vsCMElementVariable)
-                                .Get("Type", TypeRef(lField.Declaration.Type)).As<CodeElement>(typeof(CodeVariable));
+                                .Get("Type", TypeRef(lField.Declaration.Type.ToString())).As<CodeElement>(typeof(CodeVariable));
                         break;
                     case EventFieldDeclarationSyntax lEvents:
                         foreach (VariableDeclaratorSyntax lVariable in lEvents.Declaration.Variables)
@@ -89,7 +89,7 @@ namespace VisualStudio
                             ? new[] { SyntaxKind.GetAccessorDeclaration }
                             : lProperty.AccessorList.Accessors.Select(lAccessor => lAccessor.Kind());
                         yield return Element(lNode, lProperty.Identifier.Text, vsCMElement.vsCMElementProperty)
-                            .Get("Type", TypeRef(lProperty.Type))
+                            .Get("Type", TypeRef(lProperty.Type.ToString()))
                             .Get("Getter", lAccessors.Contains(SyntaxKind.GetAccessorDeclaration) ? new Stub().As<CodeFunction>() : null)
                             .Get("Setter", lAccessors.Contains(SyntaxKind.SetAccessorDeclaration) ? new Stub().As<CodeFunction>() : null)
                             .As<CodeElement>(typeof(CodeProperty));
@@ -101,10 +101,10 @@ namespace VisualStudio
         private CodeElement Function(BaseMethodDeclarationSyntax ANode, string AName, string AType)
         {
             return Element(ANode, AName, vsCMElement.vsCMElementFunction)
-                .Get("Type", new Stub().Get("AsString", AType).As<CodeTypeRef>())
+                .Get("Type", TypeRef(AType))
                 .Get("Parameters", Collection(ANode.ParameterList.Parameters.Select(lParameter =>
                     Element(lParameter, lParameter.Identifier.Text, vsCMElement.vsCMElementParameter)
-                        .Get("Type", TypeRef(lParameter.Type)).As<CodeElement>(typeof(CodeParameter)))))
+                        .Get("Type", TypeRef(lParameter.Type.ToString())).As<CodeElement>(typeof(CodeParameter)))))
                 .As<CodeElement>(typeof(CodeFunction));
         }
 
@@ -152,9 +152,9 @@ namespace VisualStudio
             return ANode.Parent is TypeDeclarationSyntax ? vsCMAccess.vsCMAccessPrivate : vsCMAccess.vsCMAccessProject;
         }
 
-        private static CodeTypeRef TypeRef(TypeSyntax AType)
+        private static CodeTypeRef TypeRef(string AType)
         {
-            return new Stub().Get("AsString", AType.ToString()).As<CodeTypeRef>();
+            return new Stub().Get("AsString", AType).As<CodeTypeRef>();
         }
 
         private static CodeElement Named(string AName)
