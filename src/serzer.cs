@@ -312,12 +312,12 @@ namespace Serzer2017
 
                             // The language is compared to the code model's language GUIDs to label
                             // the class as C#, VB or other.
-                            if ( lCE.Language=="{B5E9BD34-6D3E-4B5D-925E-8A43B79820B4}" )
+                            if ( lCE.Language==CodeModelLanguageConstants.vsCMLanguageCSharp )
                             {
                                 lsi.mClassFile = eClassFile.cfCSharp;
                             }
                             else
-                                if ( lCE.Language=="{B5E9BD33-6D3E-4B5D-925E-8A43B79820B4}" )
+                                if ( lCE.Language==CodeModelLanguageConstants.vsCMLanguageVB )
                                 {
                                     lsi.mClassFile = eClassFile.cfVB;
                                 }

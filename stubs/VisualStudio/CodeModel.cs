@@ -12,11 +12,6 @@ namespace VisualStudio
 
     public sealed class CodeModel
     {
-        /// <summary>
-        /// The code model's language GUID for C#.
-        /// </summary>
-        private const string CSharpLanguage = "{B5E9BD34-6D3E-4B5D-925E-8A43B79820B4}";
-
         private readonly SyntaxTree mTree;
         private readonly SemanticModel mModel;
 
@@ -116,7 +111,7 @@ namespace VisualStudio
             return new Stub()
                 .Get("Name", AName)
                 .Get("Kind", AKind)
-                .Get("Language", CSharpLanguage)
+                .Get("Language", CodeModelLanguageConstants.vsCMLanguageCSharp)
                 .Call("get_Access", lArgs => Access((MemberDeclarationSyntax)ANode))
                 .Get("EndPoint", Point(ANode.Span.End))
                 // Only the whole element with attributes starts at its first attribute; every
