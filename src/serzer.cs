@@ -125,8 +125,6 @@ namespace Serzer2017
                     return;
                 }
 
-                Type objType = doc.GetType();
-
                 TextDocument lTextDoc;
 
                 try
@@ -328,7 +326,7 @@ namespace Serzer2017
 
                             // The class item is added before its members, so a class always gets a
                             // lower ID than anything declared in it.
-                            FillStash(mCache, ((CodeClass) lCE).Members,ref anID);
+                            FillStash(mCache, lClass.Members,ref anID);
                         break;
                         case vsCMElement.vsCMElementEnum:
                             lEnum = (CodeEnum) lCE;
