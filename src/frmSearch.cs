@@ -356,12 +356,12 @@ namespace Serzer2017
 			SearchBox.BeginUpdate();
 					
 			// look thru every item in the mCache and select
-			// only those that commense with what's typed
+			// only those that contain what's typed
 			for (int i = 0; i < mCache.Count; ++i)
 			{
 				cSearchItem si = mCache.GetByIndex(i) as cSearchItem;
 			
-				// test if this item should clude member type
+				// test if the checkboxes exclude this item's member type
 				
 				if (!MeetsCheckboxCriteria(si.mMemberType))
 				{

@@ -113,7 +113,7 @@ namespace Serzer2017
             DTE2 dte2 = (DTE2)ServiceProvider.GetService(typeof(DTE));
 
             int anID, lSelected;
-            vsCMPart lvs;
+            vsCMPart lPart;
 
             try
             {
@@ -209,17 +209,17 @@ namespace Serzer2017
                 // their leading attributes.
                 if (lType == eMemberType.mtMethod)
                 {
-                    lvs = vsCMPart.vsCMPartHeader;
+                    lPart = vsCMPart.vsCMPartHeader;
                 }
                 else
                 {
-                    lvs = vsCMPart.vsCMPartWholeWithAttributes;
+                    lPart = vsCMPart.vsCMPartWholeWithAttributes;
                 }
 
                 // Moving to the end first collapses any existing selection so the second move
                 // lands as a plain caret.
                 lTextDoc.Selection.MoveToPoint(lItem.ce.EndPoint, false); // deselect
-                lTextDoc.Selection.MoveToPoint(lItem.ce.GetStartPoint(lvs), false); // move to start of member
+                lTextDoc.Selection.MoveToPoint(lItem.ce.GetStartPoint(lPart), false); // move to start of member
             }
             catch (Exception ex)
             {
